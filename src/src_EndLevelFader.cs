@@ -10,13 +10,13 @@ public class src_EndLevelFader : MonoBehaviour
     {
         blackFader = blackFader.GetComponent<Image>();
         color = blackFader.color;
+        InvokeRepeating("LessAlpha", 0f, 0.01f);
+        Invoke("endOfgame", 1.2f);
     }
 
     private void Update()
     {
         blackFader.color = color;
-        InvokeRepeating("LessAlpha", 0f, 0.01f);
-        Invoke("endOfgame", 1.2f);
     }
 
     private void LessAlpha()

@@ -57,6 +57,6 @@ public class GameTests
     {
         string[] lines = Play("W 30\n- 5\n");
         Assert.EndsWith("blackFader True wintext True wintext2 True backbutton True", lines[1]);
-        Assert.True(float.Parse(lines[2].Split(' ')[13]) > float.Parse(lines[1].Split(' ')[13]));
+        Assert.Contains("alpha 0.019", lines[2]);
     }
 }
